@@ -1,0 +1,11 @@
+using System.Security.Cryptography;
+
+namespace ZenmeLix.Transmissor
+{
+    internal enum CryptographyMode
+    {
+        Encrypt,
+
+        Decrypt
+    }
+}
