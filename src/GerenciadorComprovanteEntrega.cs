@@ -50,7 +50,7 @@ namespace ZenmeLix.Transmissor
         {
             var uriApiDecriptografada = ConfigurationManager.AppSettings["UrlApiComprovante"];
             var symmetricCryptographyService = new SymmetricCryptographyService<AesManaged>();
-            var uri = symmetricCryptographyService.Decrypt(uriApiDecriptografada, "");
+            var uri = symmetricCryptographyService.Decrypt(uriApiDecriptografada, "Zl7!Tr4nsm1ss0r#");
             var webApiRecuperarComprovante = new WebApiRecuperarComprovante(uri, string.Empty);
             var result = webApiRecuperarComprovante.RecuperarComprovante<ComprovanteEntrega>(ano, cnpj, pesquisa, modeloQuestionario);
             return result;

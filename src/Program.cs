@@ -88,7 +88,7 @@ namespace ZenmeLix.Transmissor
             var pacote = "ArquivoPesquisa";
             var uriApiEncriptada = ConfigurationManager.AppSettings["UrlApiUpload"];
             var symmetricCryptographyService = new SymmetricCryptographyService<AesManaged>();
-            var urlApi = symmetricCryptographyService.Decrypt(uriApiEncriptada, "");
+            var urlApi = symmetricCryptographyService.Decrypt(uriApiEncriptada, "Zl7!Tr4nsm1ss0r#");
 
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
