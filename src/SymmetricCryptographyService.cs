@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -20,7 +21,7 @@ namespace ZenmeLix.Transmissor
             {
                 var keyArray = Encoding.ASCII.GetBytes(key);
                 algorithm.Key = keyArray;
-                algorithm.IV = keyArray;
+                algorithm.IV = keyArray.Take(algorithm.BlockSize / 8).ToArray();
 
                 if (mode == CryptographyMode.Encrypt)
                 {
@@ -54,7 +55,7 @@ namespace ZenmeLix.Transmissor
                 throw new ArgumentNullException("text");
             }
 
-            var unicode = new ASCIIEncoding();
+            var unicode = new UTF8Encoding();
             var encryptedStream = new MemoryStream(unicode.GetBytes(text));
             var memoryStream = new MemoryStream();
 
@@ -87,7 +88,7 @@ namespace ZenmeLix.Transmissor
             var array = memoryStream.ToArray();
 
             memoryStream.Close();
-            var unicode = new ASCIIEncoding();
+            var unicode = new UTF8Encoding();
             return unicode.GetString(array);
         }
 

@@ -18,6 +18,7 @@ namespace ZenmeLix.Transmissor.Tests
             var cifrado = servico.Encrypt("http://localhost:5080/api/transmissao", Chave);
             Assert.NotEqual("http://localhost:5080/api/transmissao", cifrado);
             Assert.Equal("http://localhost:5080/api/transmissao", servico.Decrypt(cifrado, Chave));
+            Assert.Equal("Pesquisa Anual de Comércio", servico.Decrypt(servico.Encrypt("Pesquisa Anual de Comércio", Chave), Chave));
 
             var cifradoFluxo = new MemoryStream();
             servico.Encrypt(new MemoryStream(Encoding.ASCII.GetBytes("pacote")), cifradoFluxo, Chave);
