@@ -48,9 +48,9 @@ namespace ZenmeLix.Transmissor
 
         public ComprovanteEntrega RecuperarComprovante(string ano, string cnpj, string pesquisa, string modeloQuestionario)
         {
-            var uriApiDecriptografada = ConfigurationManager.AppSettings["UrlApiComprovante"];
+            var uriApiEncriptada = ConfigurationManager.AppSettings["UrlApiComprovante"];
             var symmetricCryptographyService = new SymmetricCryptographyService<AesManaged>();
-            var uri = symmetricCryptographyService.Decrypt(uriApiDecriptografada, "Zl7!Tr4nsm1ss0r#");
+            var uri = symmetricCryptographyService.Decrypt(uriApiEncriptada, "Zl7!Tr4nsm1ss0r#");
             var webApiRecuperarComprovante = new WebApiRecuperarComprovante(uri, string.Empty);
             var result = webApiRecuperarComprovante.RecuperarComprovante<ComprovanteEntrega>(ano, cnpj, pesquisa, modeloQuestionario);
             return result;
