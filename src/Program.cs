@@ -85,7 +85,7 @@ namespace ZenmeLix.Transmissor
                 return;
             }
 
-            var pacote = "ArquivoPesquisa";
+            var nomeCampoConteudoPacote = "ArquivoPesquisa";
             var uriApiEncriptada = ConfigurationManager.AppSettings["UrlApiUpload"];
             var symmetricCryptographyService = new SymmetricCryptographyService<AesManaged>();
             var urlApi = symmetricCryptographyService.Decrypt(uriApiEncriptada, "Zl7!Tr4nsm1ss0r#");
@@ -93,7 +93,7 @@ namespace ZenmeLix.Transmissor
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
 
-            Application.Run(new FormPrincipal (urlApi, caminho, pacote));
+            Application.Run(new FormPrincipal (urlApi, caminho, nomeCampoConteudoPacote));
         }
     }
 }
