@@ -67,10 +67,10 @@ namespace ZenmeLix.Transmissor
 
         private void botaoSalvar_Click(object sender, EventArgs e)
         {
-            var geradorComprovante = new GerenciadorComprovanteEntrega();
+            var gerenciador = new GerenciadorComprovanteEntrega();
             // Reached only after a valid receipt, because the button is enabled only in that
             // branch.
-            geradorComprovante.SalvarComprovante(comprovante);
+            gerenciador.SalvarComprovante(comprovante);
         }
 
         private void botaoFechar_Click(object sender, EventArgs e)
