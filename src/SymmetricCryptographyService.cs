@@ -56,12 +56,12 @@ namespace ZenmeLix.Transmissor
             }
 
             var unicode = new UTF8Encoding();
-            var encryptedStream = new MemoryStream(unicode.GetBytes(text));
+            var textStream = new MemoryStream(unicode.GetBytes(text));
             var memoryStream = new MemoryStream();
 
-            this.Transform(encryptedStream, memoryStream, key, CryptographyMode.Encrypt);
+            this.Transform(textStream, memoryStream, key, CryptographyMode.Encrypt);
 
-            encryptedStream.Close();
+            textStream.Close();
 
             var encryptedArray = memoryStream.ToArray();
 
