@@ -52,8 +52,7 @@ namespace ZenmeLix.Transmissor
             var symmetricCryptographyService = new SymmetricCryptographyService<AesManaged>();
             var uri = symmetricCryptographyService.Decrypt(uriApiEncriptada, "Zl7!Tr4nsm1ss0r#");
             var webApiRecuperarComprovante = new WebApiRecuperarComprovante(uri, string.Empty);
-            var result = webApiRecuperarComprovante.RecuperarComprovante<ComprovanteEntrega>(ano, cnpj, pesquisa, modeloQuestionario);
-            return result;
+            return webApiRecuperarComprovante.RecuperarComprovante<ComprovanteEntrega>(ano, cnpj, pesquisa, modeloQuestionario);
         }
 
         public void SalvarComprovante(ComprovanteEntrega comprovante)

@@ -45,8 +45,7 @@ namespace ZenmeLix.Transmissor
 
                 Task<HttpResponseMessage> answer = client.PostAsync(this.apiUri, formData);
                 var resultAsString = answer.Result.Content.ReadAsStringAsync().Result;
-                var result = JsonConvert.DeserializeObject<TResult>(resultAsString);
-                return result;
+                return JsonConvert.DeserializeObject<TResult>(resultAsString);
             }
         }
     }

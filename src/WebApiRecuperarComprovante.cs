@@ -37,8 +37,7 @@ namespace ZenmeLix.Transmissor
                 var jsonContent = new StringContent(json, Encoding.UTF8, "application/json");
                 Task<HttpResponseMessage> answer = client.PostAsync(this.apiUri, jsonContent);
                 var resultAsString = answer.Result.Content.ReadAsStringAsync().Result;
-                var result = JsonConvert.DeserializeObject<TResult>(resultAsString);
-                return result;
+                return JsonConvert.DeserializeObject<TResult>(resultAsString);
             }
         }
     }
